@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/FinanceMod/FinanceSubSiteMaster.master"
-    AutoEventWireup="true" CodeFile="StudentBankStatemnetImport.aspx.cs" Inherits="StudentBankStatemnetImport"
+    AutoEventWireup="true" CodeBehind="StudentBankStatemnetImport.aspx.cs" Inherits="StudentBankStatemnetImport"
     EnableEventValidation="false" MaintainScrollPositionOnPostBack="true" %>
 
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="asp" %>

@@ -58,7 +58,7 @@ public partial class FinanceSubSite : System.Web.UI.MasterPage
         }
         catch (Exception ex)
         {
-            DAccess2.WriteErrorLog(ex);
+            new DAccess2().WriteErrorLog(ex);
         }
     }
 
@@ -73,7 +73,7 @@ public partial class FinanceSubSite : System.Web.UI.MasterPage
         }
         catch (Exception ex)
         {
-            DAccess2.WriteErrorLog(ex);
+            new DAccess2().WriteErrorLog(ex);
         }
     }
 }

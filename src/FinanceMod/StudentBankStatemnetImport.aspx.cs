@@ -24,6 +24,8 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                 loaddegree();
                 loaddegree1();
                 getBank();
+                getHeader();
+                getgroupLedger();
                 FileUpload1.Attributes.Add("onchange", "btn()");
                 ddlmemtype.Attributes.Add("Onchange", "JavaScript:return modeset()");
             }
@@ -137,7 +139,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
         try
         {
             txtmode.Text = "--Select--";
-            string selq = "select distinct ss.mode from subjectchooser ss,registration r where ss.roll_no=r.roll_no and r.current_semester=ss.semester and r.batch_year=ss.batch_year and r.adm_date=ss.adm_date group by mode";
+            string selq = "select distinct ss.mode from subjectchooser ss,registration r where ss.roll_no=r.roll_no and r.current_semester=ss.semester and r.batch_year=ss.batch_year and r.adm_date=ss.adm_date group by ss.mode";
 
             DataSet ds = d2.select_method_wo_parameter(selq, "Text");
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
