@@ -141,7 +141,7 @@ public sealed class Browser
     // The form name of the control whose ID is given.
     public string Name(string id)
     {
-        return Regex.Match(Html, "name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
+        return Regex.Match(Html, "(?:name=\"|__doPostBack\\(&#39;)((?:[^\"&]*\\$)?" + Regex.Escape(id) + ")(?:\"|&#39;)").Groups[1].Value;
     }
 
     static string Attribute(string tag, string name)
