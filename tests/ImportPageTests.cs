@@ -1,9 +1,19 @@
+using System.IO;
 using System.Threading.Tasks;
 using Xunit;
 
 [Collection("site")]
 public class ImportPageTests
 {
+    readonly Site site;
+    // Sheet1: headings, then R001 1500 on 15/08/2026 (receipt RC101), R002 2000.6 on 16/08/2026 (RC102), R001 500 on 20/08/2026 (RC103).
+    static readonly byte[] Statement = File.ReadAllBytes(Path.Combine(Site.Root, "tests/statement.xlsx"));
+
+    public ImportPageTests(Site site)
+    {
+        this.site = site;
+    }
+
     [Fact]
     public async Task SignedInUserSeesTheCollegesLists()
     {
@@ -87,5 +97,34 @@ public class ImportPageTests
         await browser.Get("StudentBankStatemnetImport.aspx");
         Assert.EndsWith("/FinanceMod/HrIndexPage.aspx", browser.Url.AbsolutePath);
         Assert.Contains("ReturnUrl=", browser.Url.Query);
+    }
+
+    [Fact]
+    public async Task ImportAddsTheSheetsPaymentsToTheStudentsFeeRows()
+    {
+        var browser = new Browser();
+        await browser.SignIn("5", "13");
+        await browser.Post("btnimport", null, "statement.xlsx", Statement);
+        Assert.Contains(">Imported Successfully</span>", browser.Html);
+        const string rows = "select Roll_No, FeeAmount, DeductAmout, BalAmount, ReceiptNo, MonthYear, College_Code from FT_FeeAllot order by Roll_No;";
+        Assert.Equal("R001|1500|2000|2000|RC103|202608|13\nR002|2001|2001|2001|RC102|202608|13", site.Sql(rows));
+        browser = new Browser();
+        await browser.SignIn("6", "13");  // ChequeReturnType 2: the students' own modes
+        await browser.Post("btnimport", null, "statement.xlsx", Statement);
+        Assert.Equal("R001|1500|4000|4000|RC103|202608|13\nR002|2001|4002|4002|RC102|202608|13", site.Sql(rows));
+    }
+
+    [Fact]
+    public async Task ImportNeedsAFileAndADefaultFinanceYear()
+    {
+        var browser = new Browser();
+        await browser.SignIn("5", "13");
+        await browser.Post("btnimport");
+        Assert.Contains(">Please select the file</span>", browser.Html);
+        browser = new Browser();
+        await browser.SignIn("5", "14");
+        await browser.Post("btnimport", null, "statement.xlsx", Statement);
+        Assert.Contains(">Finance Year Not Yet Defined. Please go to Finance Settings", browser.Html);
+        Assert.Equal("0", site.Sql("select count(*) from FT_FeeAllot where College_Code = 14;"));
     }
 }

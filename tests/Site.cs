@@ -16,7 +16,7 @@ using Xunit;
 public sealed class Site : IDisposable
 {
     public const string Address = "http://127.0.0.1:18080/FinanceMod/";
-    static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+    public static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
     public readonly string Folder = Directory.CreateTempSubdirectory("site").FullName;
     readonly Process start;
 
@@ -30,7 +30,8 @@ insert into acctinfo values ('Tuition Fee Account', 'G1', 1, 13), ('Hostel Fee A
 insert into Banktable values (1, 'State Bank', 'SB01');
 insert into checkmaster_new values (1, 13);
 insert into FM_FinYearMaster values (1, 13, 1), (2, 14, 0);
-insert into FT_FinTransDetails values ('1'), ('2');";
+insert into FT_FinTransDetails values ('1'), ('2');
+insert into Master_Settings values ('ChequeReturnType', '2', 6);";
 
     public Site()
     {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using ExcelDataReader;
 
 public partial class StudentBankStatemnetImport : System.Web.UI.Page
 {
@@ -299,7 +300,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
             string FilePath = FolderPath + Path.GetFileName(FileUpload1.PostedFile.FileName);
             FileUpload1.SaveAs(FilePath);
 
-            getexceldatatable(FilePath);
+            dt = getexceldatatable(FilePath);
 
             string EmplFK = "";
             string headerfk = "";
@@ -344,7 +345,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                 {
                     if (system == "2")
                     {
-                        sqlmode = "a.Mode in(" + sqlmode1 + ")";
+                        sqlmode = "Mode in(" + sqlmode1 + ")";
                     }
                     else
                     {
@@ -384,7 +385,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
 
                         if (advancesearch != "")
                             advancesearch = advancesearch + " and ";
-                        advancesearch = advancesearch + " a." + sqlmode + "";
+                        advancesearch = advancesearch + " r." + sqlmode + "";
 
 
                         if (count == 0)
@@ -398,10 +399,10 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                             }
                         }
                         string checkno = "";
-                        string memtypeno = "";
+                        string memtypeno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
                         string bankfk = "";
                         string amoun1 = "";
-                        date = dt.Rows[i - 1][0].ToString();
+                        date = dt.Rows[i - 1][6].ToString();
                         if (memtypeno != "" && memtypeno != null && date != "" && date != null)
                         {
                             if (date != "0")
@@ -411,18 +412,18 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                                 {
                                     DateTime dts = Convert.ToDateTime(date);
 
-                                    string sqry = "select Roll_no from Registration where" + advancesearch;
+                                    string sqry = "select Roll_no from Registration r where" + advancesearch;
                                     DataSet dss = d2.select_method(sqry, hat, "Text");
                                     if (dss.Tables.Count > 0 && dss.Tables[0].Rows.Count > 0)
                                     {
                                         rollno = dss.Tables[0].Rows[0]["Roll_no"].ToString();
                                         period = "0";
                                         monthyear = dts.ToString("yyyyMM");
-                                        receiptnumber = dt.Rows[count1 - 1][4].ToString().Replace("'", "''");
-                                        amount = dt.Rows[count1 - 1][1].ToString();
-                                        checkno = dt.Rows[count1 - 1][3].ToString().Replace("'", "''");
-                                        memtypeno = dt.Rows[count1 - 1][2].ToString().Replace("'", "''");
-                                        bankfk = dt.Rows[count1 - 1][5].ToString().Replace("'", "''");
+                                        receiptnumber = dt.Rows[i - 1][4].ToString().Replace("'", "''");
+                                        amount = dt.Rows[i - 1][1].ToString();
+                                        checkno = dt.Rows[i - 1][3].ToString().Replace("'", "''");
+                                        memtypeno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
+                                        bankfk = dt.Rows[i - 1][5].ToString().Replace("'", "''");
                                         if (amount.Contains('-'))
                                         {
                                             amoun1 = amount.Replace("-", "");
@@ -496,25 +497,35 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     {
         try
         {
-            string connectionString = "";
-
             string strExtension = Path.GetExtension(path);
+            FileStream stream = File.Open(path, FileMode.Open, FileAccess.Read);
+            IExcelDataReader reader = null;
             if (strExtension == ".xls")
             {
-                connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" + "data source=" + path + "; Extended Properties=Excel 8.0";
+                reader = ExcelReaderFactory.CreateBinaryReader(stream);
             }
             else if (strExtension == ".xlsx")
             {
-                connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + path + ";Extended Properties='Excel 12.0;IMEX=1'";
+                reader = ExcelReaderFactory.CreateOpenXmlReader(stream);
             }
 
-
-            OleDbConnection conn = new OleDbConnection(connectionString);
-            string query = "SELECT * FROM[Sheet1$]";
-            OleDbDataAdapter da = new OleDbDataAdapter(query, conn);
-
-            da.Fill(ds);
-            DataTable dt = ds.Tables[0];
+            using (stream)
+            using (reader)
+            {
+                do
+                {
+                    DataTable sheet = ds.Tables.Add(reader.Name);
+                    for (int column = 0; column < reader.FieldCount; column++)
+                        sheet.Columns.Add();
+                    while (reader.Read())
+                    {
+                        DataRow row = sheet.Rows.Add();
+                        for (int column = 0; column < reader.FieldCount; column++)
+                            row[column] = reader.GetValue(column);
+                    }
+                } while (reader.NextResult());
+            }
+            DataTable dt = ds.Tables["Sheet1"];
             return dt;
         }
         catch (Exception ex)
