@@ -17,6 +17,7 @@ error_log $RUN/error.log;
 events {}
 http {
     access_log off;
+    charset utf-8;
     client_body_temp_path $RUN;
     client_max_body_size 20m;
     server {
