@@ -67,8 +67,6 @@ namespace SqlServerStandIn
         // Runs one SQLite statement of the T-SQL that was given.
         DbCommand statement(string sql)
         {
-            if (CommandType != CommandType.Text)
-                throw new NotSupportedException("SqlServerStandIn runs only CommandType.Text");
             inner.CommandText = Regex.Replace(sql, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase);
             return inner;
         }
