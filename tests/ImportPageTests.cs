@@ -6,7 +6,7 @@ using Xunit;
 public class ImportPageTests
 {
     readonly Site site;
-    // Sheet1: headings, then R001 1500 on 15/08/2026 (receipt RC101), R002 2000.6 on 16/08/2026 (RC102), R001 500 on 20/08/2026 (RC103).
+    // Sheet1: headings, then R001 1500 on 15/08/2026 (receipt RC101), R002 2000.6 on 06/08/2026 (RC102), R001 500 on 20/08/2026 (RC103).
     static readonly byte[] Statement = File.ReadAllBytes(Path.Combine(Site.Root, "tests/statement.xlsx"));
 
     public ImportPageTests(Site site)
@@ -83,6 +83,8 @@ public class ImportPageTests
         await browser.SignIn("5", "13");
         await browser.Get("StudentBankStatemnetImport.aspx?You_Are_Inactive_Message=Account%20inactive");
         Assert.Contains(">Account inactive</span>", browser.Html);
+        await browser.Get("StudentBankStatemnetImport.aspx?You_Are_Inactive_Message=Fees%20%3C%205000%20%26%20due");
+        Assert.Contains(">Fees &lt; 5000 &amp; due</span>", browser.Html);
         await browser.Post("btnError");
         Assert.DoesNotContain("Account inactive", browser.Html);
     }
@@ -102,16 +104,19 @@ public class ImportPageTests
     [Fact]
     public async Task ImportAddsTheSheetsPaymentsToTheStudentsFeeRows()
     {
+        // R001's August row of another ledger, which the import leaves alone
+        site.Sql("insert into FT_FeeAllot (HeaderFK, LedgerFK, FeeAmount, DeductAmout, BalAmount, MemberType, App_No, Deduction, Roll_No, MonthYear, College_Code) values (2, 2, 700, 0, 700, 1, 101, 2, 'R001', '202608', 13);");
         var browser = new Browser();
         await browser.SignIn("5", "13");
         await browser.Post("btnimport", null, "statement.xlsx", Statement);
         Assert.Contains(">Imported Successfully</span>", browser.Html);
-        const string rows = "select Roll_No, FeeAmount, DeductAmout, BalAmount, ReceiptNo, MonthYear, College_Code from FT_FeeAllot order by Roll_No;";
+        const string rows = "select Roll_No, FeeAmount, DeductAmout, BalAmount, ReceiptNo, MonthYear, College_Code from FT_FeeAllot where LedgerFK = 1 order by Roll_No;";
         Assert.Equal("R001|1500|2000|2000|RC103|202608|13\nR002|2001|2001|2001|RC102|202608|13", site.Sql(rows));
         browser = new Browser();
         await browser.SignIn("6", "13");  // ChequeReturnType 2: the students' own modes
         await browser.Post("btnimport", null, "statement.xlsx", Statement);
         Assert.Equal("R001|1500|4000|4000|RC103|202608|13\nR002|2001|4002|4002|RC102|202608|13", site.Sql(rows));
+        Assert.Equal("700|0|700", site.Sql("select FeeAmount, DeductAmout, BalAmount from FT_FeeAllot where LedgerFK = 2;"));
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public partial class FinanceSubSite : System.Web.UI.MasterPage
         if (Request.QueryString["You_Are_Inactive_Message"] != null)
         {
             imgAlert.Visible = true;
-            lbl_alert.Text = Request.QueryString["You_Are_Inactive_Message"];
+            lbl_alert.Text = HttpUtility.HtmlEncode(Request.QueryString["You_Are_Inactive_Message"]);
         }
     }
     protected void Page_Load(object sender, EventArgs e)

@@ -252,7 +252,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
         if (b < 0)
         {
             senderr = Convert.ToInt32(len / 2);
-            SanEroor1 = msgerr.Substring(0, senderr - 1);
+            SanEroor1 = msgerr.Substring(0, senderr);
             SanEroor = msgerr.Substring(senderr);
         }
         else
@@ -408,7 +408,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                             if (date != "0")
                             {
                                 string[] tosplit1 = date.ToString().Split('/');
-                                if (Convert.ToInt64(tosplit1[0]) > 12)
+                                if (Convert.ToInt64(tosplit1[0]) > 0)
                                 {
                                     DateTime dts = Convert.ToDateTime(date);
 
@@ -434,7 +434,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                                             amount = d2.contraamtcal(amount);
                                         EmplFK = d2.GetFunction("select app_no from registration where Roll_No='" + rollno + "'");
 
-                                        string sqlInsert = "if not exists(select * from FT_FeeAllot where LedgerFK=ledgerfk and HeaderFK=headerfk and LedgerFK=ledgerfk and MemberType='" + 1 + "' and App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and Deduction = '2' and MonthYear='" + monthyear + "' and College_Code='" + Session["collegecode"] + "') insert into FT_FeeAllot(HeaderFK,LedgerFK,TransType,AllotDate,FeeAmount,FeeCategory,DeductAmout,BalAmount,MemberType,App_No,IsCanceled,Deduction,ChequeNo,ReceiptNo,ModeOfPaymentNo,Roll_No,Mode,MonthYear,ExamCode,BankFK,College_Code)values(" + headerfk + "," + ledgerfk + ",3,'" + dts.ToString() + "'," + Convert.ToInt64(amount) + ",'" + period + "'," + Convert.ToInt64(amount) + "," + Convert.ToInt64(amount) + ",1,'" + EmplFK + "',0,2,'" + checkno + "','" + receiptnumber + "','" + memtypeno + "','" + rollno + "',9,'" + monthyear + "','" + examcode + "','" + bankfk + "'," + ddlmemtype.SelectedValue + ")else update ft_feeallot set deductamout=deductamout+'" + Convert.ToInt64(amount) + "',allotdate='" + dts.ToString() + "',balamount =balamount+'" + Convert.ToInt64(amount) + "',chequeno='" + checkno + "',receiptno='" + receiptnumber + "',modeofpaymentno='" + memtypeno + "',mode=9,BankFK= '" + bankfk + "' ,catchangelog=feeamount,Feecategory='" + Convert.ToInt64(period) + "',ExamCode='" + examcode + "'  where App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and Deduction = '2' and college_code='" + Session["collegecode"] + "' and membertype ='1' and MonthYear='" + monthyear + "'";
+                                        string sqlInsert = "if not exists(select * from FT_FeeAllot where LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and LedgerFK=" + ledgerfk + " and MemberType='" + 1 + "' and App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and Deduction = '2' and MonthYear='" + monthyear + "' and College_Code='" + Session["collegecode"] + "') insert into FT_FeeAllot(HeaderFK,LedgerFK,TransType,AllotDate,FeeAmount,FeeCategory,DeductAmout,BalAmount,MemberType,App_No,IsCanceled,Deduction,ChequeNo,ReceiptNo,ModeOfPaymentNo,Roll_No,Mode,MonthYear,ExamCode,BankFK,College_Code)values(" + headerfk + "," + ledgerfk + ",3,'" + dts.ToString() + "'," + Convert.ToInt64(amount) + ",'" + period + "'," + Convert.ToInt64(amount) + "," + Convert.ToInt64(amount) + ",1,'" + EmplFK + "',0,2,'" + checkno + "','" + receiptnumber + "','" + memtypeno + "','" + rollno + "',9,'" + monthyear + "','" + examcode + "','" + bankfk + "'," + ddlmemtype.SelectedValue + ")else update ft_feeallot set deductamout=deductamout+'" + Convert.ToInt64(amount) + "',allotdate='" + dts.ToString() + "',balamount =balamount+'" + Convert.ToInt64(amount) + "',chequeno='" + checkno + "',receiptno='" + receiptnumber + "',modeofpaymentno='" + memtypeno + "',mode=9,BankFK= '" + bankfk + "' ,catchangelog=feeamount,Feecategory='" + Convert.ToInt64(period) + "',ExamCode='" + examcode + "'  where App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and Deduction = '2' and college_code='" + Session["collegecode"] + "' and membertype ='1' and MonthYear='" + monthyear + "'";
                                         int a = d2.insert_method(sqlInsert, hat, "Text");
                                     }
                                 }
@@ -463,6 +463,10 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
         catch (Exception ex)
         {
             d2.WriteErrorLog(ex);
+            lbl_alert.Text = "Import Failed";
+            lbl_alert.Visible = true;
+            imgdiv2.Visible = true;
+            btn_errorclose.Visible = true;
         }
     }
 
