@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Web;
@@ -109,9 +108,6 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     {
         try
         {
-            cbmode.Checked = false;
-            txtmode.Text = "--Select--";
-
             cbmode.Checked = false;
             int commcount = 0;
             txtmode.Text = "--Select--";
@@ -248,10 +244,9 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
         {
             SanEroor = msgerr.Substring(10);
         }
-        int b = senderr - len;
-        if (b < 0)
+        if (senderr - len < 0)
         {
-            senderr = Convert.ToInt32(len / 2);
+            senderr = len / 2;
             SanEroor1 = msgerr.Substring(0, senderr);
             SanEroor = msgerr.Substring(senderr);
         }
@@ -311,7 +306,6 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
             string monthyear = "";
             string receiptnumber = "";
             int count = 0;
-            int count1 = 0;
             string rollno = "";
             string examcode = "";
 
@@ -366,7 +360,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                         examcode = "";
                         string advancesearch = "";
                         string std = "";
-                        if (ddlmemtype.SelectedItem.Text.Trim().ToLower() == rollno.ToString().Trim().ToLower())
+                        if (ddlmemtype.SelectedItem.Text.Trim().ToLower() == rollno.Trim().ToLower())
                         {
                             if (advancesearch != "")
                                 advancesearch = advancesearch + " or ";
@@ -401,13 +395,12 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                         string checkno = "";
                         string memtypeno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
                         string bankfk = "";
-                        string amoun1 = "";
                         date = dt.Rows[i - 1][6].ToString();
                         if (memtypeno != "" && memtypeno != null && date != "" && date != null)
                         {
                             if (date != "0")
                             {
-                                string[] tosplit1 = date.ToString().Split('/');
+                                string[] tosplit1 = date.Split('/');
                                 if (Convert.ToInt64(tosplit1[0]) > 0)
                                 {
                                     DateTime dts = Convert.ToDateTime(date);
@@ -426,8 +419,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                                         bankfk = dt.Rows[i - 1][5].ToString().Replace("'", "''");
                                         if (amount.Contains('-'))
                                         {
-                                            amoun1 = amount.Replace("-", "");
-                                            amount = d2.contraamtcal(amoun1);
+                                            amount = d2.contraamtcal(amount.Replace("-", ""));
 
                                         }
                                         else
@@ -435,13 +427,12 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                                         EmplFK = d2.GetFunction("select app_no from registration where Roll_No='" + rollno + "'");
 
                                         string sqlInsert = "if not exists(select * from FT_FeeAllot where LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and LedgerFK=" + ledgerfk + " and MemberType='" + 1 + "' and App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and Deduction = '2' and MonthYear='" + monthyear + "' and College_Code='" + Session["collegecode"] + "') insert into FT_FeeAllot(HeaderFK,LedgerFK,TransType,AllotDate,FeeAmount,FeeCategory,DeductAmout,BalAmount,MemberType,App_No,IsCanceled,Deduction,ChequeNo,ReceiptNo,ModeOfPaymentNo,Roll_No,Mode,MonthYear,ExamCode,BankFK,College_Code)values(" + headerfk + "," + ledgerfk + ",3,'" + dts.ToString() + "'," + Convert.ToInt64(amount) + ",'" + period + "'," + Convert.ToInt64(amount) + "," + Convert.ToInt64(amount) + ",1,'" + EmplFK + "',0,2,'" + checkno + "','" + receiptnumber + "','" + memtypeno + "','" + rollno + "',9,'" + monthyear + "','" + examcode + "','" + bankfk + "'," + ddlmemtype.SelectedValue + ")else update ft_feeallot set deductamout=deductamout+'" + Convert.ToInt64(amount) + "',allotdate='" + dts.ToString() + "',balamount =balamount+'" + Convert.ToInt64(amount) + "',chequeno='" + checkno + "',receiptno='" + receiptnumber + "',modeofpaymentno='" + memtypeno + "',mode=9,BankFK= '" + bankfk + "' ,catchangelog=feeamount,Feecategory='" + Convert.ToInt64(period) + "',ExamCode='" + examcode + "'  where App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and Deduction = '2' and college_code='" + Session["collegecode"] + "' and membertype ='1' and MonthYear='" + monthyear + "'";
-                                        int a = d2.insert_method(sqlInsert, hat, "Text");
+                                        d2.insert_method(sqlInsert, hat, "Text");
                                     }
                                 }
                             }
                         }
                         count = count + 1;
-                        count1 = count1 + 1;
                     }
                     lbl_alert.Text = "Imported Successfully";
                     lbl_alert.Visible = true;
@@ -486,7 +477,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     #region getHeaderLedger
     public void getHeaderLedger()
     {
-        Control cphh = (Control)Master.FindControl("cphh");
+        Control cphh = Master.FindControl("cphh");
         Label lbl_usercode = (Label)cphh.FindControl("lbl_uc");
         string usercode1 = lbl_usercode.Text;
         if (usercode1 == null || usercode1 == "")
@@ -529,14 +520,12 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                     }
                 } while (reader.NextResult());
             }
-            DataTable dt = ds.Tables["Sheet1"];
-            return dt;
+            return ds.Tables["Sheet1"];
         }
         catch (Exception ex)
         {
             d2.WriteErrorLog(ex);
-            DataTable dt = null;
-            return dt;
+            return null;
         }
     }
 }
