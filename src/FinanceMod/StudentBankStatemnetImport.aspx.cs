@@ -12,8 +12,8 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
 {
     DAccess2 d2 = new DAccess2();
     Hashtable hat = new Hashtable();
-    string SanEroor1 = "";
-    string SanEroor = "";
+    string SpanError1 = "";
+    string SpanError = "";
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -21,8 +21,8 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
         {
             try
             {
-                loaddegree();
-                loaddegree1();
+                loadmemtype();
+                loadmode();
                 getBank();
                 getHeader();
                 getgroupLedger();
@@ -48,9 +48,9 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     }
     #endregion
 
-    #region loaddegree
+    #region loadmemtype
 
-    public void loaddegree()
+    public void loadmemtype()
     {
         try
         {
@@ -73,7 +73,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     #endregion
 
 
-    #region loaddegree
+    #region mode
 
 
     protected void cbmode_changed(object sender, EventArgs e)
@@ -131,7 +131,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     }
 
     #endregion
-    public void loaddegree1()
+    public void loadmode()
     {
         try
         {
@@ -235,24 +235,24 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
     }
 
     #endregion
-    #region Span Erro Validation
+    #region Span Error Validation
     public void smserror(string msgerr)
     {
         int senderr = 0;
         int len = msgerr.Length;
         if (len > 10)
         {
-            SanEroor = msgerr.Substring(10);
+            SpanError = msgerr.Substring(10);
         }
         if (senderr - len < 0)
         {
             senderr = len / 2;
-            SanEroor1 = msgerr.Substring(0, senderr);
-            SanEroor = msgerr.Substring(senderr);
+            SpanError1 = msgerr.Substring(0, senderr);
+            SpanError = msgerr.Substring(senderr);
         }
         else
         {
-            SanEroor1 = msgerr;
+            SpanError1 = msgerr;
         }
     }
     #endregion 
@@ -297,7 +297,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
 
             dt = getexceldatatable(FilePath);
 
-            string EmplFK = "";
+            string appno = "";
             string headerfk = "";
             string ledgerfk = "";
             string period = "";
@@ -321,7 +321,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                 string sqlmode1 = "";
                 string sqlmode = "";
                 string usercode = Convert.ToString(Session["usercode"]);
-                string system = d2.GetFunction("select value from Master_Settings where settings='ChequeReturnType' and usercode in(" + usercode + ")");
+                string chequereturntype = d2.GetFunction("select value from Master_Settings where settings='ChequeReturnType' and usercode in(" + usercode + ")");
                 if (cblmode.Items.Count > 0)
                 {
                     for (int i = 0; i < cblmode.Items.Count; i++)
@@ -337,7 +337,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                 }
                 if (sqlmode1 != "")
                 {
-                    if (system == "2")
+                    if (chequereturntype == "2")
                     {
                         sqlmode = "Mode in(" + sqlmode1 + ")";
                     }
@@ -393,10 +393,10 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                             }
                         }
                         string checkno = "";
-                        string memtypeno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
+                        string modeofpaymentno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
                         string bankfk = "";
                         date = dt.Rows[i - 1][6].ToString();
-                        if (memtypeno != "" && memtypeno != null && date != "" && date != null)
+                        if (modeofpaymentno != "" && modeofpaymentno != null && date != "" && date != null)
                         {
                             if (date != "0")
                             {
@@ -415,7 +415,7 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                                         receiptnumber = dt.Rows[i - 1][4].ToString().Replace("'", "''");
                                         amount = dt.Rows[i - 1][1].ToString();
                                         checkno = dt.Rows[i - 1][3].ToString().Replace("'", "''");
-                                        memtypeno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
+                                        modeofpaymentno = dt.Rows[i - 1][2].ToString().Replace("'", "''");
                                         bankfk = dt.Rows[i - 1][5].ToString().Replace("'", "''");
                                         if (amount.Contains('-'))
                                         {
@@ -424,9 +424,9 @@ public partial class StudentBankStatemnetImport : System.Web.UI.Page
                                         }
                                         else
                                             amount = d2.contraamtcal(amount);
-                                        EmplFK = d2.GetFunction("select app_no from registration where Roll_No='" + rollno + "'");
+                                        appno = d2.GetFunction("select app_no from registration where Roll_No='" + rollno + "'");
 
-                                        string sqlInsert = "if not exists(select * from FT_FeeAllot where LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and LedgerFK=" + ledgerfk + " and MemberType='" + 1 + "' and App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and Deduction = '2' and MonthYear='" + monthyear + "' and College_Code='" + Session["collegecode"] + "') insert into FT_FeeAllot(HeaderFK,LedgerFK,TransType,AllotDate,FeeAmount,FeeCategory,DeductAmout,BalAmount,MemberType,App_No,IsCanceled,Deduction,ChequeNo,ReceiptNo,ModeOfPaymentNo,Roll_No,Mode,MonthYear,ExamCode,BankFK,College_Code)values(" + headerfk + "," + ledgerfk + ",3,'" + dts.ToString() + "'," + Convert.ToInt64(amount) + ",'" + period + "'," + Convert.ToInt64(amount) + "," + Convert.ToInt64(amount) + ",1,'" + EmplFK + "',0,2,'" + checkno + "','" + receiptnumber + "','" + memtypeno + "','" + rollno + "',9,'" + monthyear + "','" + examcode + "','" + bankfk + "'," + ddlmemtype.SelectedValue + ")else update ft_feeallot set deductamout=deductamout+'" + Convert.ToInt64(amount) + "',allotdate='" + dts.ToString() + "',balamount =balamount+'" + Convert.ToInt64(amount) + "',chequeno='" + checkno + "',receiptno='" + receiptnumber + "',modeofpaymentno='" + memtypeno + "',mode=9,BankFK= '" + bankfk + "' ,catchangelog=feeamount,Feecategory='" + Convert.ToInt64(period) + "',ExamCode='" + examcode + "'  where App_No='" + EmplFK + "' and Roll_No='" + rollno + "' and LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and Deduction = '2' and college_code='" + Session["collegecode"] + "' and membertype ='1' and MonthYear='" + monthyear + "'";
+                                        string sqlInsert = "if not exists(select * from FT_FeeAllot where LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and LedgerFK=" + ledgerfk + " and MemberType='" + 1 + "' and App_No='" + appno + "' and Roll_No='" + rollno + "' and Deduction = '2' and MonthYear='" + monthyear + "' and College_Code='" + Session["collegecode"] + "') insert into FT_FeeAllot(HeaderFK,LedgerFK,TransType,AllotDate,FeeAmount,FeeCategory,DeductAmout,BalAmount,MemberType,App_No,IsCanceled,Deduction,ChequeNo,ReceiptNo,ModeOfPaymentNo,Roll_No,Mode,MonthYear,ExamCode,BankFK,College_Code)values(" + headerfk + "," + ledgerfk + ",3,'" + dts.ToString() + "'," + Convert.ToInt64(amount) + ",'" + period + "'," + Convert.ToInt64(amount) + "," + Convert.ToInt64(amount) + ",1,'" + appno + "',0,2,'" + checkno + "','" + receiptnumber + "','" + modeofpaymentno + "','" + rollno + "',9,'" + monthyear + "','" + examcode + "','" + bankfk + "'," + ddlmemtype.SelectedValue + ")else update ft_feeallot set deductamout=deductamout+'" + Convert.ToInt64(amount) + "',allotdate='" + dts.ToString() + "',balamount =balamount+'" + Convert.ToInt64(amount) + "',chequeno='" + checkno + "',receiptno='" + receiptnumber + "',modeofpaymentno='" + modeofpaymentno + "',mode=9,BankFK= '" + bankfk + "' ,catchangelog=feeamount,Feecategory='" + Convert.ToInt64(period) + "',ExamCode='" + examcode + "'  where App_No='" + appno + "' and Roll_No='" + rollno + "' and LedgerFK=" + ledgerfk + " and HeaderFK=" + headerfk + " and Deduction = '2' and college_code='" + Session["collegecode"] + "' and membertype ='1' and MonthYear='" + monthyear + "'";
                                         d2.insert_method(sqlInsert, hat, "Text");
                                     }
                                 }
